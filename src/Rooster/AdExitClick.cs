@@ -1,0 +1,16 @@
+using UnityEngine;
+
+namespace Rooster
+{
+	/// <summary>
+	/// Click handler that only logs an exit-popup click.
+	/// </summary>
+	public class AdExitClick : MonoBehaviour {
+
+		void OnClick()
+		{
+			SingletonGame<RoosterAdManager>.Instance.PutClickInExitGame ();
+		}
+
+	}
+}
