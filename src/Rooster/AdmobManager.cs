@@ -62,7 +62,7 @@ namespace Rooster
 				}
 
 				if (admobConfig.bannerShow) {
-
+					RequestBanner ();
 				}
 
 				// Only showType 1 requests ads at startup. With any other value, interstitial and
@@ -81,10 +81,15 @@ namespace Rooster
 			{
 				if (!admobConfig.bannerShow || GameSharedPref.IsRemoveAds ())
 					return;
+				if (bannerView == null)
+					RequestBanner ();
+				bannerView.Show ();
 			}
 
 			public void HideBanner ()
 			{
+				if (bannerView != null)
+					bannerView.Hide ();
 			}
 
 			public void ShowInterstitial ()

@@ -1,0 +1,3 @@
+public class Boss4 : EnemyBase
+{
+}

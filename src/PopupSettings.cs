@@ -1,0 +1,13 @@
+using Rooster;
+using UnityEngine;
+
+public class PopupSettings : SingletonGame<PopupSettings>
+{
+    public GameObject panel;
+
+    public void Show()
+    {
+        panel.SetActive(true);
+        Time.timeScale = 0;
+    }
+}

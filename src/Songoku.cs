@@ -1,0 +1,5 @@
+public class Songoku : CharacterBase
+{
+    public bool isDie;
+    public int attack = 1;
+}

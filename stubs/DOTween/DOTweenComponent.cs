@@ -1,0 +1,13 @@
+// Stand-in for DOTween (not available here): the hidden component that drives the tweens each frame on scaled time.
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    internal class DOTweenComponent : MonoBehaviour
+    {
+        void Update()
+        {
+            DOTween.Update(Time.deltaTime);
+        }
+    }
+}
