@@ -11,7 +11,6 @@ public abstract class GameTest
 {
     protected GameTest()
     {
-        DG.Tweening.DOTween.KillAll();
         Game.Boot();
     }
 

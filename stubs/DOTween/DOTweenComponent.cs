@@ -9,5 +9,13 @@ namespace DG.Tweening
         {
             DOTween.Update(Time.deltaTime);
         }
+
+        /// <summary>
+        /// Kept across scene loads, it ends only with the whole run, and the tweens end with it.
+        /// </summary>
+        void OnDestroy()
+        {
+            DOTween.KillAll();
+        }
     }
 }
