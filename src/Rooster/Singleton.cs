@@ -3,24 +3,11 @@ using UnityEngine;
 namespace Rooster
 {
     /// <summary>
-    /// The first instance is kept; a later duplicate destroys its own GameObject.
+    /// A scene singleton that also claims Instance in Awake: the first one is kept and a later
+    /// duplicate destroyed.
     /// </summary>
-    public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+    public class Singleton<T> : SingletonGame<T> where T : MonoBehaviour
     {
-        static T instance;
-
-        public static T Instance
-        {
-            get
-            {
-                if (instance == null)
-                {
-                    instance = FindObjectOfType<T>();
-                }
-                return instance;
-            }
-        }
-
         public virtual void Awake()
         {
             if (instance == null)

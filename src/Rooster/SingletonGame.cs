@@ -7,7 +7,7 @@ namespace Rooster
     /// </summary>
     public class SingletonGame<T> : MonoBehaviour where T : MonoBehaviour
     {
-        static T instance;
+        protected static T instance;
 
         public static T Instance
         {
