@@ -66,10 +66,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return live; }
-        }
     }
 }

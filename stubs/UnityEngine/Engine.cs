@@ -8,13 +8,12 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double timeValue, unscaledTimeValue;
+        internal static double timeValue;
 
         public static float timeScale = 1;
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float time => (float)timeValue;
-        public static float unscaledTime => (float)unscaledTimeValue;
     }
 
     public enum KeyCode
@@ -28,8 +27,6 @@ namespace UnityEngine
         internal static HashSet<KeyCode> down = new HashSet<KeyCode>();
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-
-        public static bool GetKey(KeyCode key) => down.Contains(key);
     }
 
     /// <summary>
@@ -42,17 +39,10 @@ namespace UnityEngine
         public static IEnumerable<KeyValuePair<string, object>> Entries => values.ToList();
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
         public static void SetInt(string key, int value) => values[key] = value;
-        public static void SetFloat(string key, float value) => values[key] = value;
-        public static void SetString(string key, string value) => values[key] = value;
         public static bool HasKey(string key) => values.ContainsKey(key);
         public static void DeleteKey(string key) => values.Remove(key);
         public static void DeleteAll() => values.Clear();
-        public static void Save()
-        {
-        }
     }
 
     /// <summary>
@@ -136,10 +126,6 @@ namespace UnityEngine
         public static void StartActivityIndicator()
         {
         }
-
-        public static void StopActivityIndicator()
-        {
-        }
     }
 
     public class HeaderAttribute : Attribute
@@ -157,10 +143,6 @@ namespace UnityEngine
     }
 
     public class HideInInspector : Attribute
-    {
-    }
-
-    public class SerializeField : Attribute
     {
     }
 }

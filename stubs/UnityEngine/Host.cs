@@ -82,7 +82,6 @@ namespace UnityEngine
             frameCount++;
             Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledTimeValue += dt;
             Time.timeValue += Time.deltaTime;
             Input.down = Input.pending;
             Input.pending = new HashSet<KeyCode>();
@@ -138,7 +137,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Resources.assets.Clear();
             Time.timeScale = 1;
-            Time.timeValue = Time.unscaledTimeValue = 0;
+            Time.timeValue = 0;
             Input.pending.Clear();
             Input.down.Clear();
             Random.Seed(1);

@@ -86,15 +86,6 @@ namespace UnityEngine
             return Host.ActiveComponents().OfType<T>().ToArray();
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            var copy = Instantiate(original);
-            var t = (copy as GameObject)?.transform ?? (copy as Component).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
         /// <summary>
         /// Clones the GameObject (or the component's GameObject) with its children and components;
         /// references inside the clone point at the clone.

@@ -54,7 +54,6 @@ namespace UnityEngine
         public void SetParent(Transform newParent)
         {
             var go = gameObject;
-            bool wasActive = go.activeInHierarchy;
             if (parentValue != null)
             {
                 parentValue.children.Remove(this);
@@ -74,10 +73,7 @@ namespace UnityEngine
                 Host.roots.Add(go);
                 go.isRoot = true;
             }
-            if (wasActive != go.activeInHierarchy || !wasActive)
-            {
-                Host.SyncTree(go);
-            }
+            Host.SyncTree(go);
         }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
         public string text { get; } = "";
         public string error { get; }
         public byte[] bytes { get; } = new byte[0];
-        public bool isDone => true;
 
         public WWW(string url) : this(url, null)
         {
