@@ -39,7 +39,7 @@ public static class Actions
                 UnityEngine.Object.Destroy(other);
                 break;
             case "drag":
-                Find(target)?.GetComponent<UIScrollView>().DragTo(new Vector3(Number(rest), 0));
+                Host.Catch(() => Find(target)?.GetComponent<UIScrollView>().DragTo(new Vector3(Number(rest), 0)));
                 break;
             case "notify":
                 OneSignal.DeliverNotification(string.Join(" ", words.Skip(1)), null, true);

@@ -11,4 +11,32 @@ public class StartTests : GameTest
         Assert.True(Logged("[OneSignal] Init"));
         Assert.NotNull(Find("Loading"));
     }
+
+    [Fact]
+    public void ShowLightSpinsTheLightShowFullShowsAndHideLightHides()
+    {
+        Do("tap Loading ShowLight", "wait 0.5", "tap Loading ShowFull");
+        Assert.NotNull(Find("Full"));
+        // 17 frames at half a turn a second
+        Assert.InRange(Find("Spinner").transform.eulerAngles.z, 101, 103);
+        Do("tap Loading HideLight");
+        Assert.Null(Find("Light"));
+    }
+
+    [Fact]
+    public void GotoMenuLoadsTheMenuAndKeepsTheManagers()
+    {
+        ToMenu();
+        Assert.NotNull(Find("Menu"));
+        Assert.Null(Find("Loading"));
+        Assert.NotNull(Find("Managers"));
+    }
+
+    [Fact]
+    public void OnClickSkipLogsTheUnknownCoroutineAndStays()
+    {
+        Do("tap Loading OnClickSkip", "wait 0.2");
+        Assert.True(Logged("Error: Coroutine 'LwAMSg==' couldn't be started!"));
+        Assert.NotNull(Find("Loading"));
+    }
 }
