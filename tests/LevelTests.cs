@@ -134,7 +134,7 @@ public class LevelTests : GameTest
         Do("wait 2.1");
         Assert.True(Active("PopupFinishBoss/Star3"));
         Assert.False(Active("PopupFinishBoss/Star4"));
-        Assert.Null(Child("PopupFinishBoss/Star2").GetComponent<TweenAlpha>());
+        Assert.Equal(1, Child("PopupFinishBoss/Star2").GetComponent<UIWidget>().color.a);
         Assert.NotNull(Child("PopupFinishBoss/Star3").GetComponent<TweenAlpha>());
         Assert.Equal(1, PlayerPrefs.GetInt("EQoyRQMZAjgOCl0S3"));
         Do("tap PopupFinishBoss OnClickRecieve");

@@ -57,7 +57,7 @@ namespace UnityEngine
         {
             if (obj)
             {
-                Host.destroyQueue.Add((obj, Time.time + t));
+                Host.destroyQueue.Add((obj, Time.timeValue + t));
             }
         }
 
