@@ -76,7 +76,14 @@ namespace Rooster
                 {
                     body = File.ReadAllBytes(file);
                 }
-                context.Response.Close(body, false);
+                try
+                {
+                    context.Response.Close(body, false);
+                }
+                catch (Exception)
+                {
+                    // the server was stopped while answering
+                }
             }
         }
 

@@ -14,11 +14,15 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 
+        /// <summary>
+        /// The ad is loaded at once; its OnAdLoaded comes on the next frame, as a network load
+        /// would, so a handler added right after LoadAd still hears it.
+        /// </summary>
         protected void Load(string kind)
         {
             Debug.Log("[Admob] " + kind + " loaded " + id);
             loaded = true;
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
+            AdEvents.NextFrame(() => OnAdLoaded?.Invoke(this, EventArgs.Empty));
         }
 
         protected void Play(string kind)
