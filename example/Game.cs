@@ -109,6 +109,8 @@ public static class Game
             r.autoLoadAd = true;
         });
         Add<HTTPClientMain>("HTTPClient", managers, h => h.url = server.Url);
+        var popup = Obj("PopupUpdate", managers, true, 1500, 1500);
+        Add<RoosterPopupUpdate>(popup, p => p.txtMessage = Label("Message", popup));
         Add<SoundManager>("Sound", managers, s =>
         {
             s.clips = clips.Select(n => new AudioClip { name = n }).ToList();
@@ -123,13 +125,6 @@ public static class Game
             l.full = Obj("Full", loading, false);
             l.rotate = Add<Rotate>("Spinner", light);
         });
-        UpdatePopup();
-    }
-
-    static void UpdatePopup()
-    {
-        var popup = Obj("PopupUpdate", null, true, 1500, 1500);
-        Add<RoosterPopupUpdate>(popup, p => p.txtMessage = Label("Message", popup));
     }
 
     static void Confirm()
@@ -355,7 +350,6 @@ public static class Game
             p.itemAd = Add<ItemAd>(slot, a => a.idAd = 1);
         });
         Add<AdExitClick>("ButtonAd", exit);
-        UpdatePopup();
     }
 
     static MoreGameItem MoreGameItem(string name, GameObject parent)

@@ -119,7 +119,7 @@ public class RoosterTests : GameTest, IDisposable
         ToMoreGames();
         if (broken)
         {
-            RoosterAdManager.Instance.gameList[0].smallImageUrl = "http://127.0.0.1:1/x.png";
+            RoosterAdManager.Instance.gameList[0].smallImageUrl = Url + "missing.png";
         }
         Do("key Escape", "wait 0.1");
         Assert.Equal(broken ? "DQoacQ0UAwI=" : Url + "blank.png", Slot.GetComponent<UITexture>().mainTexture.name);
@@ -141,11 +141,15 @@ public class RoosterTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void BackKeyIsIgnoredWhileTheUpdatePopupShows()
+    public void UpdatePopupFromTheStartStaysUpAcrossScenesAndHoldsTheBackKeyUntilCancelled()
     {
+        Do("tap Loading GotoMenu", "wait 0.1");
+        Assert.Equal(Vector3.zero, Find("PopupUpdate").transform.position);
         Do("load MoreGames", "key Escape");
         Assert.Equal(Vector3.zero, Find("PopupUpdate").transform.position);
         Assert.Null(Slot);
+        Do("tap PopupUpdate OnCancel", "key Escape");
+        Assert.Equal(Vector3.zero, Find("PopupExit").transform.localPosition);
     }
 
     [Theory]

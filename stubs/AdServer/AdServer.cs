@@ -1,4 +1,4 @@
-// Stand-in for the Rooster ad server (not available here): a loopback HTTP server answering each RouterAds route with its JSON file from a data folder.
+// Stand-in for the Rooster ad server (not available here): a loopback HTTP server answering each RouterAds route with its JSON file from a data folder, and 404 where it has no file.
 using System;
 using System.IO;
 using System.Net;
@@ -75,6 +75,10 @@ namespace Rooster
                 else if (File.Exists(file))
                 {
                     body = File.ReadAllBytes(file);
+                }
+                else
+                {
+                    context.Response.StatusCode = 404;
                 }
                 try
                 {
