@@ -122,7 +122,7 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return Host.roots.ToList().SelectMany(r => Host.Tree(r, true)).FirstOrDefault(g => g.name == name);
+            return Host.ActiveObjects().FirstOrDefault(g => g.name == name);
         }
     }
 }

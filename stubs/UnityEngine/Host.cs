@@ -192,12 +192,22 @@ namespace UnityEngine
 
         static IEnumerable<Behaviour> Live()
         {
-            return roots.ToList().SelectMany(r => Tree(r, true)).SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.live);
+            return ActiveComponents().OfType<Behaviour>().Where(b => b.live);
+        }
+
+        internal static IEnumerable<GameObject> ActiveObjects()
+        {
+            return roots.ToList().SelectMany(r => Tree(r, true));
         }
 
         internal static IEnumerable<Component> ActiveComponents()
         {
-            return roots.ToList().SelectMany(r => Tree(r, true)).SelectMany(g => g.components.ToList());
+            return ActiveObjects().SelectMany(g => g.components.ToList());
+        }
+
+        internal static void StopCoroutines(Component owner)
+        {
+            coroutines.Where(co => co.owner == owner).ToList().ForEach(co => co.done = true);
         }
 
         /// <summary>
@@ -291,7 +301,7 @@ namespace UnityEngine
             }
             if (!active)
             {
-                coroutines.Where(co => co.owner == c).ToList().ForEach(co => co.done = true);
+                StopCoroutines(c);
             }
             var b = c as Behaviour;
             bool live = b != null && active && b.enabled && !c.destroyed;
@@ -332,7 +342,7 @@ namespace UnityEngine
                 component.destroyed = true;
                 return;
             }
-            coroutines.Where(co => co.owner == component).ToList().ForEach(co => co.done = true);
+            StopCoroutines(component);
             if (component.live)
             {
                 component.live = false;

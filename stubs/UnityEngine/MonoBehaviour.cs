@@ -1,6 +1,5 @@
 // Stand-in for Unity's engine (the host, not available here): script components with coroutines and Invoke.
 using System.Collections;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -30,10 +29,7 @@ namespace UnityEngine
 
         public void StopAllCoroutines()
         {
-            foreach (var co in Host.coroutines.Where(c => c.owner == this))
-            {
-                co.done = true;
-            }
+            Host.StopCoroutines(this);
         }
 
         public void Invoke(string methodName, float time)
