@@ -20,7 +20,8 @@ public static class Actions
         switch (words[0])
         {
             case "tap":
-                Find(target)?.SendMessage(rest?.Split(' ', 2)[0] ?? "OnClick", rest?.Split(' ', 2).ElementAtOrDefault(1));
+                var call = rest?.Split(' ', 2);
+                Find(target)?.SendMessage(call?[0] ?? "OnClick", call?.ElementAtOrDefault(1));
                 Frame();
                 break;
             case "key":
