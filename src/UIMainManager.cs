@@ -98,12 +98,8 @@ public class UIMainManager : SingletonGame<UIMainManager>
         PopupDefeat.Instance.Show();
     }
 
-    /// <summary>
-    /// The key is cleared before the check, which may change what IsRecieveKillBoss reports.
-    /// </summary>
     public void ShowPopupFinishBoss(int numberStar)
     {
-        PlayerPrefs.DeleteKey(EncryptManager.decode("EQoyRQMZAjgOCl0S") + numberStar);
         // A boss reward already received goes to the plain victory popup.
         if (GameSharedPref.IsRecieveKillBoss(numberStar))
         {

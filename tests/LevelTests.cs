@@ -25,6 +25,11 @@ public class LevelTests : GameTest
     static void KillBoss()
     {
         ToLevel(1, 4);
+        HitBossToDeath();
+    }
+
+    static void HitBossToDeath()
+    {
         Do("hit Boss BoxFighting", "wait 0.6", "hit Boss BoxFighting", "wait 0.6", "hit Boss BoxFighting", "wait 0.6", "hit Boss BoxFighting", "wait 0.6", "hit Boss BoxFighting");
     }
 
@@ -128,7 +133,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void FinishBossShowsStarsSavesTheRewardAndReceiveOpensVictoryAndTheNextWorld()
+    public void FinishBossShowsStarsSavesTheRewardAndReceiveOpensVictoryAndTheNextWorldAndASecondKillOpensVictory()
     {
         KillBoss();
         Do("wait 2.1");
@@ -145,6 +150,11 @@ public class LevelTests : GameTest
         Assert.False(Active("UI/UIRoot/PopupFinishBoss"));
         Assert.True(Active("UI/UIRoot/PopupVictory"));
         Assert.Equal(2, PlayerPrefs.GetInt("maxWorld"));
+        Do("load Lg4dfQkQAAI=", "tap World1 OnClick", "wait 1", "tap Level4 OnClick");
+        HitBossToDeath();
+        Do("wait 2.1");
+        Assert.Null(Find("PopupFinishBoss"));
+        Assert.True(Active("UI/UIRoot/PopupVictory"));
     }
 
     [Theory]
