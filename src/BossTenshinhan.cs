@@ -280,8 +280,9 @@ public class BossTenshinhan : EnemyBase
 			isDie = true;
 			SetAnimationState(0,deathAnimation,false);
 			ActiveMotorPlatform();
-			// EndGame kills all tweens, completing them, and stops the coroutines, so no attack or
-			// hazard spawn runs after this; the popup tween is created afterward, so it survives.
+			// EndGame kills all tweens without completing them, so no pending volley or path callback
+			// runs, and stops the coroutines, so no attack or hazard spawn runs after this; the popup
+			// tween is created afterward, so it survives.
 			EndGame();
 			DOTween.Sequence().AppendInterval (2f).AppendCallback (() => 
 			{
@@ -309,7 +310,7 @@ public class BossTenshinhan : EnemyBase
 	
 	public void EndGame()
 	{		
-		DOTween.KillAll(true);
+		DOTween.KillAll();
 		StopAllCoroutines();		
 		ControllerManager.Instance.EndLevel();
 	}

@@ -24,11 +24,12 @@ public class EnemyBase : CharacterBase
     }
 
     /// <summary>
-    /// The boss fight is over: every tween completed and killed, coroutines stopped, the level ended.
+    /// The boss fight is over: every tween killed without running its callbacks, coroutines stopped,
+    /// the level ended.
     /// </summary>
     public void EndGame()
     {
-        DOTween.KillAll(true);
+        DOTween.KillAll();
         StopAllCoroutines();
         ControllerManager.Instance.EndLevel();
     }

@@ -120,7 +120,10 @@ public class LevelTests : GameTest
     [Fact]
     public void BossDeathClearsBulletsEndsTheGameAndOpensFinishBossAfterTwoSeconds()
     {
-        KillBoss();
+        // The boss dies while its skill 3 jump is pending, whose end would spawn two bullets.
+        ToLevel(1, 4);
+        Do("wait 6");
+        HitBossToDeath();
         Assert.Equal(0, Fill());
         Assert.Equal(0, Spawned(Bullet));
         Assert.False(Active("Controller/JoyStick"));

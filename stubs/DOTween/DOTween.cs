@@ -33,20 +33,25 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Removes every live tween; with complete, first puts each at its end value, running no callback.
+        /// Removes every live tween; with complete, first puts each at its end value and runs its own
+        /// OnComplete (not a sequence's inner callbacks), and a tween that such a callback starts is
+        /// removed too.
         /// </summary>
         public static void KillAll(bool complete = false)
         {
-            Tween[] all = tweens.ToArray();
-            tweens.Clear();
-            foreach (Tween t in all)
+            if (complete)
             {
-                if (complete)
+                foreach (Tween t in tweens.ToArray())
                 {
                     t.End();
+                    t.Finish();
                 }
+            }
+            foreach (Tween t in tweens)
+            {
                 t.killed = true;
             }
+            tweens.Clear();
         }
 
         internal static T Add<T>(T t) where T : Tween

@@ -70,9 +70,16 @@ namespace DG.Tweening
             return k >= 1;
         }
 
+        /// <summary>
+        /// A tween whose target is gone is killed instead, so its OnComplete does not run.
+        /// </summary>
         internal override void End()
         {
-            if (!killed && target != null)
+            if (target == null)
+            {
+                killed = true;
+            }
+            else if (!killed)
             {
                 Capture();
                 apply(1);
