@@ -46,13 +46,14 @@ public class LevelManager : SingletonGame<LevelManager>
             }
 
             // The intro track plays once; after 18.219 s the looping track takes over, so the
-            // delay has to match the intro's length.
+            // delay has to match the intro's length. The handoff is linked to this object, so it is
+            // dropped if the level is left first.
             SoundManager.Instance.PlayMusic(EncryptManager.decode("IQAeXTU0"),false);
             
             DOTween.Sequence().AppendInterval(18.219f).AppendCallback(() =>
             {
                 SoundManager.Instance.PlayMusic(EncryptManager.decode("IQAeXTU3"));
-            });
+            }).SetLink(gameObject);
         }
         else
         {
@@ -61,7 +62,7 @@ public class LevelManager : SingletonGame<LevelManager>
             DOTween.Sequence().AppendInterval(20.847f).AppendCallback(() =>
             {
                 SoundManager.Instance.PlayMusic(EncryptManager.decode("MBsMSQ8qLA=="));
-            });
+            }).SetLink(gameObject);
         }
     }
 

@@ -70,7 +70,11 @@ namespace DG.Tweening
         {
             foreach (Tween t in tweens.ToArray())
             {
-                if (t.killed || !t.Advance(dt))
+                if (t.link is not null && t.link == null)
+                {
+                    t.killed = true;
+                }
+                else if (t.killed || !t.Advance(dt))
                 {
                     continue;
                 }

@@ -29,6 +29,15 @@ namespace DG.Tweening
             t.onComplete = action;
             return t;
         }
+
+        /// <summary>
+        /// The tween is killed, its callbacks unrun, once the linked object is destroyed.
+        /// </summary>
+        public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
+        {
+            t.link = gameObject;
+            return t;
+        }
     }
 
     public static class ShortcutExtensions

@@ -14,6 +14,7 @@ namespace DG.Tweening
         internal AnimationCurve curve;
         internal TweenCallback onComplete;
         internal bool killed;
+        internal GameObject link;
 
         /// <summary>
         /// Moves the tween dt seconds on; true once it has ended.
