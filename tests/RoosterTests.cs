@@ -131,13 +131,13 @@ public class RoosterTests : GameTest, IDisposable
         ToMoreGames();
         Do("key Escape");
         Assert.Equal(Vector3.zero, Find("PopupExit").transform.localPosition);
-        Assert.True(Served(Log + "BhcEWi0UAwI=&FxYdSw===FQYIWQ==&FhwIXCMR=user1"));
-        Assert.True(Served(Log + "BA4ASysR&BwoZTwMZ=ad1&FxYdSw===FQYIWQ=="));
+        Assert.True(Served(Log + "BhcEWi0UAwI%3D&FxYdSw===FQYIWQ%3D%3D&FhwIXCMR=user1"));
+        Assert.True(Served(Log + "BA4ASysR&BwoZTwMZ=ad1&FxYdSw===FQYIWQ%3D%3D"));
         Assert.True(Logged("Error: Coroutine 'MQoBQQsR' couldn't be started!"));
         Do("tap ItemAd", "tap ButtonAd");
-        Assert.True(Served(Log + "BA4ASysR&BwoZTwMZ=ad1&FxYdSw===AAMETQE="));
+        Assert.True(Served(Log + "BA4ASysR&BwoZTwMZ=ad1&FxYdSw===AAMETQE%3D"));
         Assert.True(Logged("Application.OpenURL " + Url + "store/ad1"));
-        Assert.True(Served(Log + "AAMETQE8ACIUDFomBRsA&FxYdSw===AAMETQE="));
+        Assert.True(Served(Log + "AAMETQE8ACIUDFomBRsA&FxYdSw===AAMETQE%3D"));
     }
 
     [Fact]
@@ -202,9 +202,9 @@ public class RoosterTests : GameTest, IDisposable
         Assert.Equal(new[] { "More Game One", "More Game Two" }, new[] { 0, 1 }.Select(i => grid.GetChild(i).Find("Name").GetComponent<UILabel>().text));
         Assert.Equal(new Vector3(200, 0), grid.GetChild(1).localPosition);
         Assert.Equal(Url + "blank.png", grid.GetChild(0).Find("Icon").GetComponent<UITexture>().mainTexture.name);
-        Assert.True(Served(Log + "DgAfSw0UAwI=&FxYdSw===FQYIWQ=="));
+        Assert.True(Served(Log + "DgAfSw0UAwI%3D&FxYdSw===FQYIWQ%3D%3D"));
         Do("tap Item(Clone)");
-        Assert.True(Served(Log + "AAMETQE0Ci4CKEETATEEAxE=&BwoZTwMZ=more1&FxYdSw===AAMETQE="));
+        Assert.True(Served(Log + "AAMETQE0Ci4CKEETATEEAxE%3D&BwoZTwMZ=more1&FxYdSw===AAMETQE%3D"));
         Assert.True(Logged("Application.OpenURL " + Url + "store/more1"));
         Do("tap MoreGames OnClickBack");
         Assert.NotNull(Find("Menu"));
@@ -224,7 +224,7 @@ public class RoosterTests : GameTest, IDisposable
         Assert.True(Served("GET /TAgIWisWGg4aAGkACRNK?k=v") && Served("POST /TAgIWisWGg4aAGkACRNK"));
         Assert.Contains("A new version", got[0]);
         Assert.Contains("timeChange", got[1] + got[2]);
-        Assert.Equal("", got[3]);
+        Assert.Null(got[3]);
     }
 
     [Fact]

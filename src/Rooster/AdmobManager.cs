@@ -70,7 +70,9 @@ namespace Rooster
 				if (admobConfig.showType == 1) {
 
 					RequestInterstitial ();
-					ShowInterstitial();
+					// The interstitial loads in the background, so it is shown once it has loaded.
+					if (interstitial != null)
+						interstitial.OnAdLoaded += (sender, args) => ShowInterstitial ();
 					RequestVideo ();
 
 				}

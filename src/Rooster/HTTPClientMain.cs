@@ -98,13 +98,13 @@ namespace Rooster
 
         yield return download;
 
-        // The callback runs even when the request failed. It then receives whatever download.text
-        // holds, so callers check for null or empty text.
+        // The callback runs even when the request failed. Its json is then null, so callers check
+        // for null or empty text.
         if (callback != null) 
         {
             HTTPResponseCallback res = new HTTPResponseCallback ();
 
-            res.json = download.text;
+            res.json = download.error == null ? download.text : null;
 
             if (debugLevel) 
             {
@@ -113,6 +113,8 @@ namespace Rooster
 
             callback (res);
         }
+
+        download.Dispose();
     }
 
     /// <summary>
@@ -128,7 +130,7 @@ namespace Rooster
         {
             HTTPResponseCallback res = new HTTPResponseCallback ();
 			
-            res.json = download.text;
+            res.json = download.error == null ? download.text : null;
 			
             if (debugLevel) 
             {
@@ -137,6 +139,8 @@ namespace Rooster
 			
             callback (res);
         }
+
+        download.Dispose();
     }
 
     /// <summary>
@@ -155,7 +159,7 @@ namespace Rooster
         {
             HTTPResponseCallback res = new HTTPResponseCallback ();
 			
-            res.json = download.text;
+            res.json = download.error == null ? download.text : null;
 			
             if (debugLevel) 
             {
@@ -164,6 +168,8 @@ namespace Rooster
 			
             callback (res);
         }
+
+        download.Dispose();
     }
     }
 }

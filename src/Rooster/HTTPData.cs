@@ -35,12 +35,12 @@ namespace Rooster
         }
 
         /// <summary>
-        /// Builds "?k1=v1&amp;k2=v2" in dictionary order with no URL encoding, so values containing
-        /// &amp; or = alter the query. An empty dictionary yields "?".
+        /// Builds "?k1=v1&amp;k2=v2" in dictionary order, each value URL-encoded, so a value holding
+        /// &amp;, = or a space stays one value. An empty dictionary yields "?".
         /// </summary>
         public static string GenerateURL(Dictionary<string , string> data)
         {
-            string dataStr = @"?" + string.Join(@"&" , data.Select(x=>x.Key + @"=" + x.Value).ToArray());
+            string dataStr = @"?" + string.Join(@"&" , data.Select(x=>x.Key + @"=" + System.Uri.EscapeDataString(x.Value ?? string.Empty)).ToArray());
             
             return dataStr;
         }

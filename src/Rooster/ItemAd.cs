@@ -193,8 +193,7 @@ namespace Rooster
         {
             WWW www = new WWW(gameAd.smallImageUrl);
 
-            // A slot that rotates before this finishes can still be overwritten by this older
-            // download, because IsShow was decided at start.
+            // A slot that has rotated to another ad before this finishes keeps that ad's image.
             yield return www;
 
             Shader shader = Shader.Find(EncryptManager.decode(@"NgEBRx5aOhUNC10RBQQAAABVMQofQREJBQ=="));
@@ -202,7 +201,7 @@ namespace Rooster
             if (shader != null)
             {
 
-                if (IsShow)
+                if (IsShow && gameAd == this.gameAd)
                 {
 
                     if (www.error != null)
@@ -225,10 +224,13 @@ namespace Rooster
                     gameAd.textureAdSmall = www.texture;
                 }
             }
+
+            www.Dispose();
         }
 
         /// <summary>
-        /// Unlike the small image, a failed download is still cached. No placeholder is used.
+        /// Unlike the small image, no placeholder is used: a failed download is neither shown nor
+        /// cached, so it is tried again.
         /// </summary>
         IEnumerator GetTextureFull2D(GameAd gameAd, bool IsShow)
         {
@@ -239,7 +241,7 @@ namespace Rooster
 
             if (shader != null)
             {
-                if (IsShow)
+                if (IsShow && gameAd == this.gameAd)
                 {
                     if (www.error == null)
                     {
@@ -247,8 +249,13 @@ namespace Rooster
                     }
                 }
 
-                gameAd.textureAdFull = www.texture;
+                if (www.error == null)
+                {
+                    gameAd.textureAdFull = www.texture;
+                }
             }
+
+            www.Dispose();
         }
     }
 }

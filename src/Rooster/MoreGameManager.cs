@@ -73,6 +73,8 @@ namespace Rooster
 			{
 				icon.mainTexture = www.texture;
 			}
+
+			www.Dispose();
 		}
 
 		/// <summary>

@@ -3,8 +3,8 @@ using UnityEngine;
 namespace Rooster
 {
 	/// <summary>
-	/// Exit confirmation popup, opened by the Escape key. It is shown and hidden by moving it on or
-	/// off screen, not by deactivation.
+	/// Exit confirmation popup, opened and closed by the Escape key. It is shown and hidden by moving
+	/// it on or off screen, not by deactivation.
 	/// </summary>
 	public class RoosterPopupExit : SingletonGame<RoosterPopupExit> {
 
@@ -67,8 +67,7 @@ namespace Rooster
 		}
 
 		/// <summary>
-		/// Every Escape press reopens the popup and logs another view, even when it is already
-		/// shown.
+		/// Escape opens the popup and logs a view, or closes it when it is already shown.
 		/// </summary>
 		void Update()
 		{
@@ -76,6 +75,11 @@ namespace Rooster
 			{
 				if (RoosterPopupUpdate.IsShow)
 				{
+					return;
+				}
+				if (IsShow)
+				{
+					Hide(null);
 					return;
 				}
 				Show(null);

@@ -7,14 +7,14 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
         public string url { get; }
-        public string text { get; } = "";
+        public string text { get; private set; } = "";
         public string error { get; }
-        public byte[] bytes { get; } = new byte[0];
+        public byte[] bytes { get; private set; } = new byte[0];
 
         public WWW(string url) : this(url, null)
         {
@@ -57,6 +57,15 @@ namespace UnityEngine
                 int w = png ? (bytes[18] << 8) | bytes[19] : 8, h = png ? (bytes[22] << 8) | bytes[23] : 8;
                 return new Texture2D(w, h) { name = url, data = bytes };
             }
+        }
+
+        /// <summary>
+        /// Lets go of the downloaded data; a texture already taken keeps its own.
+        /// </summary>
+        public void Dispose()
+        {
+            bytes = new byte[0];
+            text = "";
         }
     }
 
