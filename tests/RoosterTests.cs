@@ -239,10 +239,10 @@ public class RoosterTests : GameTest, IDisposable
     [Fact]
     public void CsvReaderSplitsQuotedFieldsAndUndoublesQuotes()
     {
-        var grid = CVSReader.SplitCsvGrid("a,\"b,c\"\n\"say \"\"hi\"\"\",d,e");
+        var grid = CSVReader.SplitCsvGrid("a,\"b,c\"\n\"say \"\"hi\"\"\",d,e");
         Assert.Equal(new[] { 4, 3 }, new[] { grid.GetLength(0), grid.GetLength(1) });
         Assert.Equal(new[] { "a", "b,c", null, "say \"hi\"", "d", "e" }, new[] { grid[0, 0], grid[1, 0], grid[2, 0], grid[0, 1], grid[1, 1], grid[2, 1] });
-        CVSReader.DebugOutputGrid(grid);
+        CSVReader.DebugOutputGrid(grid);
         Assert.True(Logged("a|b,c||\nsay \"hi\"|d|e|\n"));
     }
 

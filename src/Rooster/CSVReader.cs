@@ -7,7 +7,7 @@ namespace Rooster{
 	/// <summary>
 	/// Parses CSV text into a grid indexed [column, row].
 	/// </summary>
-	public class CVSReader {
+	public class CSVReader {
 	
 		public static void DebugOutputGrid(string[,] grid)
 		{
