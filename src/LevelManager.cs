@@ -19,7 +19,7 @@ public class LevelManager : SingletonGame<LevelManager>
             var prefabLoad = Utils.LoadPrefab(EncryptManager.decode("Kx8vQRkG"), active: true, needScale: false,
                 GameObject.Find(EncryptManager.decode("ODokcw==")).transform);
             prefabLoad.transform.localPosition = new Vector3(0.92f, -2.96f, 0);
-            SingletonGame<SmoothFollow>.Instance.ChangeOffsetCameraY(-1.55f);
+            SmoothFollow.Instance.ChangeOffsetCameraY(-1.55f);
             GameObject.Find(EncryptManager.decode("Mw4DSwYhBwoJFw==")).transform.localPosition =
                 new Vector3(-0.02f, -0.13f, 10);
             // Only one boss field is set per world; worlds outside 1 to 5 leave them all null.

@@ -9,7 +9,7 @@ namespace Rooster
 
 		void OnClick()
 		{
-			SingletonGame<RoosterAdManager>.Instance.PutClickInExitGame ();
+			RoosterAdManager.Instance.PutClickInExitGame ();
 		}
 
 	}

@@ -64,9 +64,9 @@ namespace Rooster
 				private static void HandleNotification (string message, Dictionary<string, object> additionalData, bool isActive)
 				{
 						GameSharedPref.SetCoin (100);
-						if (SingletonGame <PopupConfirm>.Instance != null) {
+						if (PopupConfirm.Instance != null) {
 							
-								SingletonGame<PopupConfirm>.Instance.Show (EncryptManager.decode ("MQoaTxgRHQ=="), EncryptManager.decode ("OgAYDhgQDQIFE0sF") + 100.ToString () + EncryptManager.decode ("AAAEQBk="), () => {
+								PopupConfirm.Instance.Show (EncryptManager.decode ("MQoaTxgRHQ=="), EncryptManager.decode ("OgAYDhgQDQIFE0sF") + 100.ToString () + EncryptManager.decode ("AAAEQBk="), () => {
 								return;
 								});
 						}

@@ -28,20 +28,20 @@ namespace Rooster
         /// </summary>
         public GameAd GetAdDisplay()
         {
-            if (SingletonGame<RoosterAdManager>.Instance.gameList == null)
+            if (RoosterAdManager.Instance.gameList == null)
             {
                 return null;
             }
 
             // Throws on an empty list. This is guarded by OnEnable but not by the LoadAd callers
             // in RoosterAdManager.
-            GameAd tmpAd = SingletonGame<RoosterAdManager>.Instance.gameList[indexAd];
+            GameAd tmpAd = RoosterAdManager.Instance.gameList[indexAd];
 
             indexAd++;
 
             PlayerPrefs.SetInt(EncryptManager.decode(@"CgEJSxI0Cg==") + idAd, indexAd);
 
-            if (indexAd >= SingletonGame<RoosterAdManager>.Instance.gameList.Count)
+            if (indexAd >= RoosterAdManager.Instance.gameList.Count)
             {
                 indexAd = 0;
             }
@@ -55,7 +55,7 @@ namespace Rooster
         /// </summary>
         void OnEnable()
         {
-            if (SingletonGame<RoosterAdManager>.Instance.gameList != null && SingletonGame<RoosterAdManager>.Instance.gameList.Count > 0)
+            if (RoosterAdManager.Instance.gameList != null && RoosterAdManager.Instance.gameList.Count > 0)
             {
                 Init();
             }
@@ -70,7 +70,7 @@ namespace Rooster
             indexAd = PlayerPrefs.GetInt(EncryptManager.decode(@"CgEJSxI0Cg==") + idAd);
 
             // The list may have shrunk since the index was saved.
-            if (indexAd >= SingletonGame<RoosterAdManager>.Instance.gameList.Count)
+            if (indexAd >= RoosterAdManager.Instance.gameList.Count)
             {
                 indexAd = 0;
             }
@@ -85,7 +85,7 @@ namespace Rooster
 
             if (gameAd != null)
             {
-                SingletonGame<RoosterAdManager>.Instance.PutClickAd(gameAd._id);
+                RoosterAdManager.Instance.PutClickAd(gameAd._id);
                 Application.OpenURL(gameAd.url);
             }
         }
@@ -99,7 +99,7 @@ namespace Rooster
                 return;
             }
 
-            SingletonGame<RoosterAdManager>.Instance.PutViewAd(gameAd._id);
+            RoosterAdManager.Instance.PutViewAd(gameAd._id);
 
             SetTexture(gameAd);
         }
@@ -120,7 +120,7 @@ namespace Rooster
             // to 12 seconds with no config. A timeChange of 0 would reload every frame.
             while (true)
             {
-                yield return new WaitForSeconds(SingletonGame<RoosterAdManager>.Instance.adConfig == null ? 12 : SingletonGame<RoosterAdManager>.Instance.adConfig.timeChange);
+                yield return new WaitForSeconds(RoosterAdManager.Instance.adConfig == null ? 12 : RoosterAdManager.Instance.adConfig.timeChange);
 
                 LoadAd();
             }

@@ -13,7 +13,7 @@ namespace Rooster
 		public string adId;
 		void OnClick()
 		{
-			SingletonGame<RoosterAdManager>.Instance.PutClickInMoreGame (adId);
+			RoosterAdManager.Instance.PutClickInMoreGame (adId);
 			Application.OpenURL(url);
 		}
 	}

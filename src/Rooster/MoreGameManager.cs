@@ -23,12 +23,12 @@ namespace Rooster
             // The request is sent with user and game ids. The view is logged only when a non-empty
             // response arrives.
             HTTPClientMain.Instance.GET(RouterAds.GET_MOREGAMES , HTTPData.CreateData(new string[] {EncryptManager.decode(@"FhwIXCMR"), EncryptManager.decode(@"BA4ASyMR")},
-                new string[] {SingletonGame<RoosterAdManager>.Instance.userId , SingletonGame<RoosterAdManager>.Instance.gameId})
+                new string[] {RoosterAdManager.Instance.userId , RoosterAdManager.Instance.gameId})
 					, (callback)=>
 			{
 				if (callback.json != null && callback.json != string.Empty)
 				{
-					SingletonGame<RoosterAdManager>.Instance.PutViewMoreGame();
+					RoosterAdManager.Instance.PutViewMoreGame();
 					
 					GameAdData data = JsonUtils.ParserDataFromJsonString<GameAdData>(callback.json);
 					
@@ -37,7 +37,7 @@ namespace Rooster
 			});
 
 			// Runs right after the request is sent, without waiting for its response.
-			Singleton<AdmobManager>.Instance.HideBanner ();
+			AdmobManager.Instance.HideBanner ();
 		}
 		
 		public void ShowMoreGame(List<GameAd> list)
@@ -82,7 +82,7 @@ namespace Rooster
 		/// </summary>
 		public void OnClickBack()
 		{
-			Application.LoadLevel(SingletonGame<RoosterAdManager>.Instance.moregamebackScene);
+			Application.LoadLevel(RoosterAdManager.Instance.moregamebackScene);
 		}
 	}
 }

@@ -51,7 +51,7 @@ namespace Rooster
 		public void GetGameInfo()
 		{
             HTTPClientMain.Instance.GET(RouterAds.GET_GAME_INFO, HTTPData.CreateData(new string[] { EncryptManager.decode(@"BA4ASyMR") },
-                new string[] { SingletonGame<RoosterAdManager>.Instance.gameId})
+                new string[] { Instance.gameId})
 					,(callback )=>
 			{
 				if (callback.json != null && callback.json != string.Empty )
@@ -94,7 +94,7 @@ namespace Rooster
         {
 			if ( gameInfo.gameConfig.version > gameVersion)
 			{
-				SingletonGame<RoosterPopupUpdate>.Instance.Show(gameInfo);
+				RoosterPopupUpdate.Instance.Show(gameInfo);
 			}
         }
 

@@ -19,7 +19,7 @@ namespace Rooster
 		{
 			IsShow = true;
 
-			SingletonGame<RoosterAdManager>.Instance.PutViewExitGame();
+			RoosterAdManager.Instance.PutViewExitGame();
 
 			// Enabling the slot triggers ItemAd.OnEnable, which starts its rotation when the list
 			// is loaded.
@@ -51,8 +51,8 @@ namespace Rooster
 				return;
 			}
 
-			SingletonGame<RoosterAdManager>.Instance.PutClickInExitGame();
-			SingletonGame<RoosterAdManager>.Instance.PutClickAd(itemAd.gameAd._id);
+			RoosterAdManager.Instance.PutClickInExitGame();
+			RoosterAdManager.Instance.PutClickAd(itemAd.gameAd._id);
 			Application.OpenURL(itemAd.gameAd.url);
 		}
 
