@@ -13,8 +13,7 @@ public class JsonUtils
 				
 				TextAsset t = Resources.Load (from_file_txt, typeof(TextAsset)) as TextAsset;
 				// Json.NET leaves fields that are absent from the text at their default values.
-				T resultData = JsonConvert.DeserializeObject<T> (t.text);
-				return resultData;
+				return JsonConvert.DeserializeObject<T> (t.text);
 				
 		}
 
@@ -27,8 +26,7 @@ public class JsonUtils
 		public static T ParserDataFromJsonString<T> (string json)
 		{
 				
-				T resultData = JsonConvert.DeserializeObject<T> (json);
-				return resultData;
+				return JsonConvert.DeserializeObject<T> (json);
 				
 		}
 

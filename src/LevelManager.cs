@@ -74,8 +74,7 @@ public class LevelManager : SingletonGame<LevelManager>
     /// </summary>
     public int MaxCoinLevel()
     {
-        var max = Mathf.RoundToInt(ControllerManager.Instance.totalCoinEat + time*0.3f);
-        return max;
+        return Mathf.RoundToInt(ControllerManager.Instance.totalCoinEat + time*0.3f);
     }
 
     public int GetTimeRemaining()

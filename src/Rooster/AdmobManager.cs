@@ -174,10 +174,9 @@ namespace Rooster
 			/// </summary>
 			public void RequestBanner ()
 			{
-				string adUnitId = BANNER_ID;
 				//banner
 
-				bannerView = new BannerView (adUnitId, adSize, admobPosition);
+				bannerView = new BannerView (BANNER_ID, adSize, admobPosition);
 				bannerView.OnAdLoaded += HandleAdLoaded;
 				bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
 				bannerView.OnAdOpening += HandleAdOpened;
@@ -193,8 +192,7 @@ namespace Rooster
 				// show methods return early.
 				if (GameSharedPref.IsRemoveAds ())
 					return;
-				string adInterUnitId = INTERSTITIAL_ID;
-				interstitial = new InterstitialAd (adInterUnitId);
+				interstitial = new InterstitialAd (INTERSTITIAL_ID);
 				interstitial.OnAdLoaded += HandleInterstitialLoaded;
 
 				interstitial.OnAdFailedToLoad += HandleInterstitialFailedToLoad;
@@ -210,9 +208,8 @@ namespace Rooster
 				// returns false.
 				if (GameSharedPref.IsRemoveAds ())
 					return;
-				string adId = VIDEO_ID;
 				videoAds = new RewardBasedVideoAd ();
-				videoAds.LoadAd (createAdRequest (), adId);
+				videoAds.LoadAd (createAdRequest (), VIDEO_ID);
 
 
 				videoAds.OnAdClosed += HandleVideoClosed;

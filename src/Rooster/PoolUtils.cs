@@ -14,34 +14,22 @@ public static class PoolUtils
     /// </summary>
     public static T Spawn<T>(Transform transform, Vector3 position , Quaternion rotation) where T : Component
     {
-        Transform tfm = PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(transform , position , rotation);
-
-        T component = tfm.GetComponent<T>();
-
-        return component;
+        return PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(transform , position , rotation).GetComponent<T>();
     }
 
     public static T Spawn<T>(string prefapName, Vector3 position, Quaternion rotation) where T : Component
     {
-        Transform tfm = PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
-
-        T component = tfm.GetComponent<T>();
-
-        return component;
+        return PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation).GetComponent<T>();
     }
 
     public static Transform Spawn(string prefapName, Vector3 position, Quaternion rotation) 
     {
-        Transform tfm = PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
-
-        return tfm;
+        return PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(prefapName, position, rotation);
     }
 
     public static Transform Spawn(Transform transform,Vector3 position, Quaternion rotation)
     {
-        Transform tfm = PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
-
-        return tfm;
+        return PathologicalGames.PoolManager.Pools[POOL_KEY].Spawn(transform, position, rotation);
     }
 
     /// <summary>
