@@ -26,8 +26,8 @@ public class MapManager : SingletonGame<MapManager>
     private void Start()
     {
         Time.timeScale = 1;
-        scrollView.onStoppedMoving += OnStoppedWord;
-        scrollView.onDragStarted += OnDragStartWord;
+        scrollView.onStoppedMoving += OnStoppedWorld;
+        scrollView.onDragStarted += OnDragStartWorld;
         // The first dot stays lit until the first scroll stop chooses another.
         dotList[0].SetActive(true);
 
@@ -36,7 +36,7 @@ public class MapManager : SingletonGame<MapManager>
         GoogleAnalyticManager.Instance.LogScreen(ScreenTrack.MapScene.ToString());
     }
 
-    void OnDragStartWord()
+    void OnDragStartWorld()
     {
         effectBack.gameObject.SetActive(false);
     }
@@ -45,18 +45,18 @@ public class MapManager : SingletonGame<MapManager>
     /// Finds the world whose x offset matches where the scroll view stopped, comparing rounded
     /// absolute values.
     /// </summary>
-    private void OnStoppedWord()
+    private void OnStoppedWorld()
     {
         effectBack.gameObject.SetActive(true);
         var valueX = Mathf.RoundToInt(scrollView.transform.localPosition.x);
 
-        var val = -1;
+        var worldIndex = -1;
         for (int i = 0; i < levelWorldList.Count; i++)
         {
-            var vaLbetween = Mathf.RoundToInt(Mathf.Abs(levelWorldList[i].localPosition.x));
-            if (Mathf.RoundToInt(Mathf.Abs(valueX)) == Mathf.RoundToInt(Mathf.Abs(vaLbetween)))
+            var worldX = Mathf.RoundToInt(Mathf.Abs(levelWorldList[i].localPosition.x));
+            if (Mathf.RoundToInt(Mathf.Abs(valueX)) == Mathf.RoundToInt(Mathf.Abs(worldX)))
             {
-                val = i;
+                worldIndex = i;
                 effectBack.parent = levelWorldList[i];
                 effectBack.localPosition = Vector3.zero;
                 break;
@@ -69,8 +69,8 @@ public class MapManager : SingletonGame<MapManager>
         }
         
         
-        // If no world matched, val stays -1 and this index throws.
-        dotList[val].SetActive(true);
+        // If no world matched, worldIndex stays -1 and this index throws.
+        dotList[worldIndex].SetActive(true);
 
     }
 

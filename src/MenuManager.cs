@@ -63,10 +63,10 @@ public class MenuManager : SingletonGame<MenuManager>
         }
 
         // Only a second instance is destroyed; any beyond two are left.
-        OpenIABEventManager[] instan = FindObjectsOfType<OpenIABEventManager>();
-        if (instan.Length > 1)
+        OpenIABEventManager[] eventManagers = FindObjectsOfType<OpenIABEventManager>();
+        if (eventManagers.Length > 1)
         {
-            Destroy(instan[1].gameObject);
+            Destroy(eventManagers[1].gameObject);
         }
 
         AdmobManager.Instance.HideBanner();

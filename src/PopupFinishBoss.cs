@@ -21,8 +21,8 @@ public class PopupFinishBoss : SingletonGame<PopupFinishBoss> {
                 stars[i - 1].SetActive(true);
                 Destroy(stars[i - 1].GetComponent<TweenAlpha>());
                 Destroy(stars[i - 1].GetComponent<TweenScale>());
-                Color s = stars[i - 1].GetComponent<UIWidget>().color;
-                stars[i - 1].GetComponent<UIWidget>().color = new Color(s.r, s.g, s.b, 1f);
+                Color color = stars[i - 1].GetComponent<UIWidget>().color;
+                stars[i - 1].GetComponent<UIWidget>().color = new Color(color.r, color.g, color.b, 1f);
             }
         }
         GameSharedPref.SetRecieveKillBoss(starNumber);

@@ -101,7 +101,7 @@ namespace Rooster
 
         public void LoadAd(System.Action callback)
         {
-            //Step 2: Get Game ad
+            //Get Game ad
             this.GetAds(callback);
         }
 
